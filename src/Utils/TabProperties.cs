@@ -12,9 +12,9 @@ namespace seaUrchin.Utils
         public override GH_LoadingInstruction PriorityLoad()
         {
             var server = Grasshopper.Instances.ComponentServer;
-            server.AddCategoryShortName("seaUrchin", "SC");
-            server.AddCategorySymbolName("seaUrchin", 'S');
-            server.AddCategoryIcon("seaUrchin", Properties.Resources.urchin);
+            server.AddCategoryShortName("SeaUrchin", "SC");
+            server.AddCategorySymbolName("SeaUrchin", 'S');
+            server.AddCategoryIcon("SeaUrchin", Properties.Resources.urchin);
 
             // Continue lets the assembly go on loading.
             return GH_LoadingInstruction.Continue;
