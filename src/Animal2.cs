@@ -65,19 +65,18 @@ namespace seaUrchin
 
             //Loft Brep from the list of curves 
             Brep[] loftedBreps = Brep.CreateFromLoft(curves, Point3d.Unset, Point3d.Unset, LoftType.Normal, true);
+            if (loftedBreps == null) return;
 
             //Slice input lofted Breps 
             List<Curve> contourCurves = new List<Curve>();
-            // CreateFromLoft may return null when lofting fails, which would throw here.
             foreach (var loftedBrep in loftedBreps)
             {
                 if (loftedBrep == null)
                     continue;
                 BoundingBox brepBounds = loftedBrep.GetBoundingBox(true);
-                // Slices run every 0.1 units from the lowest Z up to twice the highest Z; planes
-                // above the Brep give no contours, so a box from Z 0 to 1 is cut by 21 planes, of
-                // which 11 hit it.
-                for (double z = brepBounds.Min.Z; z <= brepBounds.Max.Z * 2; z += 0.1)
+                // Slices run every 0.1 units from the lowest Z up to the highest Z, so a box from Z
+                // 0 to 1 is cut by 11 planes.
+                for (double z = brepBounds.Min.Z; z <= brepBounds.Max.Z; z += 0.1)
                 {
                     Plane slicePlane = new Plane(new Point3d(0, 0, z), Vector3d.ZAxis);
                     Curve[] result = Brep.CreateContourCurves(loftedBrep, slicePlane);

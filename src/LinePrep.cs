@@ -100,9 +100,6 @@ namespace seaUrchin
             {
                 Vector3d rotatedNormal = normal;
                 rotatedNormal.Transform(xForm);
-                // Multiplying by zero makes every offset zero, so translated points equal the
-                // originals.
-                rotatedNormal *= 0;
                 RotatedNormals.Add(rotatedNormal);
             }
 
@@ -135,9 +132,7 @@ namespace seaUrchin
                 allPts = points.Count > 0 ? points : translatedPoints;
             }
 
-            // This re-reads input 0 into allPts, appending the raw points again after the
-            // interleaved ones.
-            if (!DA.GetDataList(0, allPts) || allPts.Count == 0) return;
+            if (allPts.Count == 0) return;
 
 
             Curve resultCurve = new Polyline(SortPoints(allPts, true)).ToNurbsCurve();
@@ -145,7 +140,7 @@ namespace seaUrchin
 
             Curve[] crvSegment = resultCurve.DuplicateSegments();
             // Size caps the segment count; a Size of 21 on a 50-segment curve keeps the first 21.
-            int actualPointLength = Math.Min(size, crvSegment.Length); 
+            int actualPointLength = Math.Max(0, Math.Min(size, crvSegment.Length)); 
             Curve[] perrinPoint = new Curve[actualPointLength];
 
             for (int i = 0; i < actualPointLength; i++)

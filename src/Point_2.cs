@@ -61,11 +61,10 @@ namespace seaUrchin
                 // phi/π) is H/2.
                 double phi = Math.PI * row / n;
 
-                // theta depends only on row, so all n points in a row coincide, giving n
-                // duplicates per ring.
+                // theta turns each ring by row·gamma and spreads its n points evenly around it.
                 for (int col = 0; col < n; col++)
                 {
-                    double theta = row * gamma;
+                    double theta = row * gamma + 2 * Math.PI * col / n;
                     // Slope m shapes the profile through (1 − phi/π)^m; with m = 0 the factor is 1
                     // and the profile is r·sin(phi).
                     double x = r * Math.Pow(1 - phi / Math.PI, m) * Math.Sin(phi) * Math.Cos(theta);
@@ -82,7 +81,7 @@ namespace seaUrchin
 
                 for (int col = 0; col < n; col++)
                 {
-                    double theta = row * gamma;
+                    double theta = row * gamma + 2 * Math.PI * col / n;
                     double x = r * Math.Cos(theta);
                     double y = r * Math.Sin(theta);
                     // The 0.99 factor sets these rows 0.01·H below where the dome formula would
@@ -97,7 +96,7 @@ namespace seaUrchin
             {
                 for (int col = 0; col < n; col++)
                 {
-                    double theta = row * gamma;
+                    double theta = row * gamma + 2 * Math.PI * col / n;
                     double x = r * Math.Cos(theta);
                     double y = r * Math.Sin(theta);
                     double z = 0.20;

@@ -46,9 +46,9 @@ namespace seaUrchin
                 double phi = Math.PI * i / d;
                 for (int j = 0; j < d; ++j)
                 {
-                    // theta depends only on i, in radians, so a large a such as 1000 wraps around
-                    // many times.
-                    double theta = i * a;
+                    // theta turns ring i by i*a, in radians, so a large a such as 1000 wraps around
+                    // many times, and spreads the ring's d points evenly around it.
+                    double theta = i * a + 2 * Math.PI * j / d;
                     // The base 1 - phi/pi lies in (0, 1]. With s = 0 the factor is 1, leaving the
                     // profile r*sin(phi).
                     double x = r * Math.Pow(1.0 - phi / Math.PI, s) * Math.Sin(phi) * Math.Cos(theta);

@@ -44,7 +44,8 @@ namespace seaUrchin.Tests
             Near(new Point3d(0, 0, 10), points[0]);
             Near(new Point3d(Math.Sqrt(2), 0, 7.5), points[50 * 200]);
             Near(new Point3d(2, 0, 4.9), points[100 * 200]);
-            Near(new Point3d(2, 0, 0.2), points.Last());
+            Near(new Point3d(0, 2, 4.9), points[100 * 200 + 50]);
+            Near(new Point3d(2, 0, 0.2), points[199 * 200]);
         }
 
         [Fact]
@@ -61,6 +62,7 @@ namespace seaUrchin.Tests
             var points = Run(new Point_4(), new object[] { 1.0 }, new object[] { 4 }, new object[] { 8.0 }, new object[] { 1.0 }, new object[] { 0.0 }).Cast<Point3d>().ToList();
             Assert.Equal(16, points.Count);
             Near(new Point3d(0.5, 0, 4), points[2 * 4]);
+            Near(new Point3d(0, 0.5, 4), points[2 * 4 + 1]);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace seaUrchin.Tests
 {
     public class PolylineTests
     {
-        static readonly object[] Row = { new Point3d(0, 0, 0), new Point3d(2, 0, 0), new Point3d(1, 0, 0), new Point3d(5, 0, 0) };
+        static readonly object[] Row = { new Point3d(0, 0, 0), new Point3d(4, 0, 0), new Point3d(2, 0, 0), new Point3d(10, 0, 0) };
 
         /// <summary>
         /// An open loft of two unit lines, at Z 0 and Z 1.
@@ -23,7 +23,8 @@ namespace seaUrchin.Tests
         public void PLPrepChainsNearestNeighboursIntoSegments()
         {
             var segments = Run(new LinePrep(), Row).Select(Vertices).ToList();
-            Assert.Equal(new[] { 0.0, 1, 1, 2, 2, 5 }, segments.SelectMany(s => s).Select(p => p.X));
+            // Each point's rim point lies 1 below it in X.
+            Assert.Equal(new[] { 0.0, -1, -1, 1, 1, 2, 2, 3, 3, 4, 4, 9, 9, 10 }, segments.SelectMany(s => s).Select(p => p.X));
         }
 
         [Fact]
@@ -51,6 +52,10 @@ namespace seaUrchin.Tests
             Near(new Point3d(1, 0, 0), polyline[1]);
             Near(new Point3d(0, 0, 0.1), polyline[4]);
             Near(new Point3d(1, 0, 1), polyline[43]);
+
+            var below = (Polyline)Run(new Animal2(), new object[] { Line(0, 0, -2, 1, 0, -2), Line(0, 0, -1, 1, 0, -1) }).Single();
+            Assert.Contains(below, p => Math.Abs(p.Z + 1.5) < 1e-9);
+            Assert.Empty(Run(new Animal2(), new object[] { Line(0, 0, 0, 1, 0, 0) }));
         }
 
         [Fact]
