@@ -78,7 +78,7 @@ namespace seaUrchin.Tests
         [Fact]
         public void SpeciesDProjectsCurvesAndDropsOtherGeometry()
         {
-            var curves = Run(new MyComponent1(), new object[] { new GH_Brep(Strip()), Line(0, 0, 3, 1, 2, 5) });
+            var curves = Run(new Animal4(), new object[] { new GH_Brep(Strip()), Line(0, 0, 3, 1, 2, 5) });
             Assert.Equal(new[] { new Point3d(0, 0, 0), new Point3d(1, 2, 0) }, Vertices(curves.Single()));
         }
 
@@ -87,7 +87,7 @@ namespace seaUrchin.Tests
         [InlineData(typeof(Animal1))]
         [InlineData(typeof(Animal2))]
         [InlineData(typeof(Animal3))]
-        [InlineData(typeof(MyComponent1))]
+        [InlineData(typeof(Animal4))]
         public void AnInputWithoutDataGivesNoOutput(Type type)
         {
             Assert.Empty(Run((GH_Component)Activator.CreateInstance(type)));

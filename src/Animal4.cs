@@ -9,9 +9,9 @@ namespace seaUrchin
     /// Flattens each input curve onto the world XY plane; non-curve geometry and failed projections
     /// are dropped, so the output may be shorter than the input.
     /// </summary>
-    public class MyComponent1 : GH_Component
+    public class Animal4 : GH_Component
     {
-        public MyComponent1()
+        public Animal4()
           : base("Species D", "SD",
               "Create your forth type of species",
                 "SeaUrchin", "Polyline")
