@@ -99,8 +99,7 @@ namespace seaUrchin
                 {
                     for (int i = 0; i < nurbsCurve.Points.Count; i++)
                     {
-                        Point3d point = new Point3d(nurbsCurve.Points[i].Location);
-                        allPoints.Add(point);
+                        allPoints.Add(nurbsCurve.Points[i].Location);
                     }
                 }
                 else

@@ -44,7 +44,7 @@ namespace seaUrchin
                 if (item is Curve curveItem) 
                 { 
                     // ProjectToPlane keeps the curve's shape in X and Y and sets Z to zero.
-                    Curve projected = Curve.ProjectToPlane(curveItem, flatZ) as Curve; 
+                    Curve projected = Curve.ProjectToPlane(curveItem, flatZ); 
                     if (projected != null) 
                     { 
                         crvToProcess = projected; 

@@ -53,7 +53,7 @@ namespace seaUrchin
                 Point3d pt1 = i < points.Count - 1 ? points[i + 1] : points[0];
 
 
-                Vector3d dir = new Vector3d(pt1 - pt0);
+                Vector3d dir = pt1 - pt0;
                 dir.Unitize();
                 Vector3d ptNormal = Vector3d.ZAxis;
                 // Crossing the edge direction with world Z gives the horizontal in-plane normal of

@@ -51,10 +51,9 @@ namespace seaUrchin
                 double r = s * Math.Sqrt(i);
                 // Fixed step downwards: with the default 1000 points the last one sits at Z
                 // −79.92.
-                double height = i * -0.08;
+                double z = i * -0.08;
                 double x = r * Math.Cos(phi);
                 double y = r * Math.Sin(phi);
-                double z = height;
                 points.Add(new Point3d(x, y, z));
             }
 

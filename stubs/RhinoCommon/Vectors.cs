@@ -16,8 +16,6 @@ namespace Rhino.Geometry
             Z = z;
         }
 
-        public Point3d(Point3d point) : this(point.X, point.Y, point.Z) { }
-
         public double X { get; }
         public double Y { get; }
         public double Z { get; }
@@ -45,8 +43,6 @@ namespace Rhino.Geometry
             Y = y;
             Z = z;
         }
-
-        public Vector3d(Vector3d vector) : this(vector.X, vector.Y, vector.Z) { }
 
         public double X { get; set; }
         public double Y { get; set; }
