@@ -62,10 +62,10 @@ namespace seaUrchin
 
             List<Point3d> projectedPoints = new List<Point3d>();
 
-            foreach (Point3d ptbl in processedPoints)
+            foreach (Point3d point in processedPoints)
             {
                 // ClosestPoint on WorldXY drops Z, so a point (3, 4, 7) becomes (3, 4, 0).
-                projectedPoints.Add(plane.ClosestPoint(ptbl));
+                projectedPoints.Add(plane.ClosestPoint(point));
             }
 
             Curve crv = new Polyline(projectedPoints).ToNurbsCurve();

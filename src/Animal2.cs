@@ -89,7 +89,7 @@ namespace seaUrchin
 
             //Sample sliced curves and convert points to Polyline
             List<Point3d> allPoints = new List<Point3d>();
-            List<Polyline> plCreation = new List<Polyline>();
+            List<Polyline> polylines = new List<Polyline>();
 
             foreach (var crv in contourCurves)
             {
@@ -114,9 +114,9 @@ namespace seaUrchin
             // All contours are chained into one polyline, so consecutive contours are joined by
             // connecting segments.
             Polyline finalPolyline = new Polyline(allPoints);
-            plCreation.Add(finalPolyline);
+            polylines.Add(finalPolyline);
 
-            DA.SetDataList(0, plCreation);
+            DA.SetDataList(0, polylines);
 
         }
 

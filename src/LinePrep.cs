@@ -42,7 +42,7 @@ namespace seaUrchin
             DA.GetData(1, ref size);
 
             //Calculate the normal direction for the whole shape 
-            Vector3d origin = new Vector3d(1, 0, 0);
+            Vector3d xAxis = Vector3d.XAxis;
             Vector3d overallNormal = Vector3d.Zero;
 
 
@@ -71,7 +71,7 @@ namespace seaUrchin
                 normals.Add(curveCross);
 
                 //Rim vector 
-                Vector3d rimVector = Vector3d.CrossProduct(curveCross, origin);
+                Vector3d rimVector = Vector3d.CrossProduct(curveCross, xAxis);
                 rimVectors.Add(rimVector);
 
 
@@ -84,10 +84,10 @@ namespace seaUrchin
 
             overallNormal.Unitize();
 
-            Vector3d rotationAxis = Vector3d.CrossProduct(origin, overallNormal);
-            // The angle between two unit vectors, in radians, used to rotate origin onto the
+            Vector3d rotationAxis = Vector3d.CrossProduct(xAxis, overallNormal);
+            // The angle between two unit vectors, in radians, used to rotate the X axis onto the
             // averaged rim direction.
-            double rotAngle = Math.Acos(origin * overallNormal);
+            double rotAngle = Math.Acos(xAxis * overallNormal);
 
             rotationAxis.Unitize();
             Transform xForm = Transform.Rotation(rotAngle, rotationAxis, Point3d.Origin);
@@ -140,15 +140,15 @@ namespace seaUrchin
 
             Curve[] crvSegment = resultCurve.DuplicateSegments();
             // Size caps the segment count; a Size of 21 on a 50-segment curve keeps the first 21.
-            int actualPointLength = Math.Max(0, Math.Min(size, crvSegment.Length)); 
-            Curve[] perrinPoint = new Curve[actualPointLength];
+            int segmentCount = Math.Max(0, Math.Min(size, crvSegment.Length)); 
+            Curve[] keptSegments = new Curve[segmentCount];
 
-            for (int i = 0; i < actualPointLength; i++)
+            for (int i = 0; i < segmentCount; i++)
             {
-                perrinPoint[i] = crvSegment[i];
+                keptSegments[i] = crvSegment[i];
             }
 
-            DA.SetDataList(0, perrinPoint);
+            DA.SetDataList(0, keptSegments);
         }
 
         /// <summary>

@@ -49,6 +49,7 @@ namespace Rhino.Geometry
         public double Z { get; set; }
 
         public static Vector3d Zero => new Vector3d(0, 0, 0);
+        public static Vector3d XAxis => new Vector3d(1, 0, 0);
         public static Vector3d ZAxis => new Vector3d(0, 0, 1);
 
         public double Length => Math.Sqrt(this * this);
